@@ -45,6 +45,7 @@ namespace Briteza.Pdm.DataHandler
                 // 文件夹
 
                 // 1. 添加文件夹路径
+                string strFolderBef = _strFolder;
                 _strFolder = _strFolder + "\\" + _nodeObj.entity.GetPropVal("name");
 
                 // 2. 标记模板权限对象的下游路径上的对象
@@ -53,12 +54,10 @@ namespace Briteza.Pdm.DataHandler
                 // 3. 递归遍历下属对象
                 foreach (BritezaGraphNode nodeChild in _nodeObj.children)
                 {
-                    // _strFolder is passed by ref and extended by each subfolder without being
-                    // restored, so sibling nodes visited later see the deeper path in their
-                    // warnings.
                     RecursionCheckRight(nodeChild, _lstPathRightCur2Root, _deleFolderOperate, _deleFileOperate,
                         ref _strWarning, ref _strFolder, ref _nIndex);
                 }
+                _strFolder = strFolderBef;
             }
             else
             {

@@ -1,0 +1,28 @@
+// Stand-in for the PDM server's CAPP document service: the location chains come from ServerStore.
+using System.Collections.Generic;
+using Briteza.Base.Object;
+using Briteza.Base.WebServiceMgr;
+
+namespace Briteza.Pdm.WebServiceMgr
+{
+    public class PdmWebDRDocumentCappMgr
+    {
+        /// <summary>
+        /// 目录树定位：所属文件夹的链，_bWithRef 为 true 时含参照文件夹的链
+        /// </summary>
+        public static IList<BritezaGraphNode> DocumentCappGetLocation(string _strId, bool _bWithRef)
+        {
+            return ServerStore.Locate(_strId, "folder", _bWithRef);
+        }
+
+        public static IList<BritezaGraphNode> DocumentCappGetReferenceInFolder(BritezaObject _jobj)
+        {
+            return ServerStore.Locate(_jobj.id, "folder", true);
+        }
+
+        public static IList<BritezaGraphNode> DocumentCappGetReferenceInProduct(BritezaObject _jobj)
+        {
+            return ServerStore.LocateInProduct(_jobj);
+        }
+    }
+}
