@@ -42,11 +42,11 @@ namespace Briteza.Base.WebServiceMgr
         }
 
         /// <summary>
-        /// 按 ID 查找对象（新副本），不存在时返回 null
+        /// 按 ID 查找对象（新副本），ID 为 null 或不存在时返回 null
         /// </summary>
         public static BritezaObject Find(string _strId)
         {
-            BritezaObject jobj = _lstJobj.FirstOrDefault(o => o.id == _strId);
+            BritezaObject jobj = (_strId == null) ? null : _lstJobj.FirstOrDefault(o => o.id == _strId);
             return (jobj == null) ? null : new BritezaObject(jobj);
         }
 
