@@ -19,7 +19,7 @@ namespace Briteza.Base.Object
         /// </summary>
         public BritezaGraphNode(BritezaGraphNode _node)
         {
-            entity = (_node.entity == null) ? null : new BritezaObject(_node.entity);
+            entity = new BritezaObject(_node.entity);
             foreach (BritezaGraphNode nodeChild in _node.children)
             {
                 children.Add(new BritezaGraphNode(nodeChild));
