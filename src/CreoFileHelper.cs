@@ -34,12 +34,15 @@ namespace Briteza.Pdm.DataHandler
                 dirInfo.Create();
             }
 
-            // The wildcard match is a substring match, so files whose names merely contain the
-            // real name are also compared.
+            // The wildcard match also finds names that merely contain the real name; only files
+            // whose real name equals it are compared.
             FileInfo[] fileInfos = dirInfo.GetFiles("*" + strFileRealName + "*");
             foreach (FileInfo fInfo in fileInfos)
             {
-                strFileRet = _GetLastestFile(fInfo.FullName, strFileRet);
+                if (FileHelper.GetFileRealName(fInfo.Name).Equals(strFileRealName, System.StringComparison.OrdinalIgnoreCase))
+                {
+                    strFileRet = _GetLastestFile(fInfo.FullName, strFileRet);
+                }
             }
 
             return strFileRet;
@@ -52,11 +55,10 @@ namespace Briteza.Pdm.DataHandler
         private static string _GetLastestFile(string _file1, string _file2)
         {
             int nRev1 = 0;
-            // Remove(0, 1) strips the leading dot; a path with no extension gives an empty string
-            // here, and Remove then throws.
-            int.TryParse(System.IO.Path.GetExtension(_file1).Remove(0, 1), out nRev1);
+            // TrimStart strips the leading dot; a path with no extension gives an empty string, 0.
+            int.TryParse(System.IO.Path.GetExtension(_file1).TrimStart('.'), out nRev1);
             int nRev2 = 0;
-            int.TryParse(System.IO.Path.GetExtension(_file2).Remove(0, 1), out nRev2);
+            int.TryParse(System.IO.Path.GetExtension(_file2).TrimStart('.'), out nRev2);
             if (nRev1 >= nRev2)
             {
                 return _file1;
@@ -89,7 +91,8 @@ namespace Briteza.Pdm.DataHandler
             string strLastFile = "";
             foreach (FileInfo fInfo in fileInfos)
             {
-                if (regex.IsMatch(fInfo.FullName))
+                if (regex.IsMatch(fInfo.FullName)
+                    && System.IO.Path.GetFileNameWithoutExtension(FileHelper.GetFileRealName(fInfo.Name)).Equals(strFileRealName, System.StringComparison.OrdinalIgnoreCase))
                 {
                     // The first matching file seeds the comparison, so a result is chosen only
                     // among model files; with no match the result is an empty string, not the

@@ -21,11 +21,10 @@ namespace Briteza.Pdm.DataHandler
         {
             try
             {
-                // Every configuration row is fetched and filtered on the client; the match is a
-                // case-insensitive substring test, so "prt" also matches a FileExt list containing
-                // "xprt". A null _strExtension or a null FileExt throws.
+                // Every configuration row is fetched and filtered on the client; the extension must
+                // equal, ignoring case, one entry of the FileExt list. A null _strExtension throws.
                 IList<BritezaObject> lstJobjFileTypeCfg = new WebQueryMgr().QueryObject<BritezaObject>("SysFileTypeCfg") //查询文件类型
-                    .Where(o => o.GetPropVal("FileExt").ToLower().Contains(_strExtension.ToLower()))//判断扩展名是否存在
+                    .Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
                         .Select(o => o).ToList();
                 //当未查到扩展名或扩展名中无相关文件类型时
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
@@ -136,7 +135,7 @@ namespace Briteza.Pdm.DataHandler
                 lstFilter.Add(itmTmp);
 
                 // Only rows flagged as supporting sign-out are fetched, then the extension is
-                // matched by substring against their FileExt text.
+                // matched against the entries of their FileExt list.
                 IList<BritezaObject> lstJobj = webMgr.QueryObject<BritezaObject>("SysFileTypeCfg", lstFilter);
                 //当可查询列表为空时
                 if (lstJobj == null || lstJobj.Count == 0)
@@ -146,7 +145,7 @@ namespace Briteza.Pdm.DataHandler
                     return false;
                 }
                 //得到可查询的文件扩展名
-                IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => o.GetPropVal("FileExt").ToLower().Contains(_strExtension.ToLower()))//判断扩展名是否存在
+                IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
                 .Select(o => o).ToList();
 
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
@@ -189,7 +188,7 @@ namespace Briteza.Pdm.DataHandler
                     return false;
                 }
                 //得到可查询的文件扩展名
-                IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => o.GetPropVal("FileExt").ToLower().Contains(_strExtension.ToLower()))//判断扩展名是否存在
+                IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
                 .Select(o => o).ToList();
 
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
@@ -232,7 +231,7 @@ namespace Briteza.Pdm.DataHandler
                     return false;
                 }
                 //得到可查询的文件扩展名
-                IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => o.GetPropVal("FileExt").ToLower().Contains(_strExtension.ToLower()))//判断扩展名是否存在
+                IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
                 .Select(o => o).ToList();
 
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)

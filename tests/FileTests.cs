@@ -33,6 +33,7 @@ namespace Briteza.Pdm.DataHandler.Tests
             Touch("box.prt.1");
             Touch("box.prt.3");
             string strLast = Touch("box.prt.10");
+            Touch("xbox.prt.20");
 
             Assert.Equal(strLast, CreoFileHelper.GetLastFile(Path.Combine(_strDir, "box.prt")));
             Assert.Equal("", CreoFileHelper.GetLastFile(""));
@@ -46,6 +47,7 @@ namespace Briteza.Pdm.DataHandler.Tests
 
             Touch("box.prt.1");
             string strAsm = Touch("box.asm.2");
+            Touch("xbox.asm.9");
             Assert.Equal(strAsm, CreoFileHelper.GetLastModelFile(strDrw));
         }
 

@@ -35,6 +35,7 @@ namespace Briteza.Pdm.DataHandler.Tests
         {
             Assert.Equal("FT2", PdmFileTypeHelper.GetJobj_FileType("DWG").id);
             Assert.Null(PdmFileTypeHelper.GetJobj_FileType("xyz"));
+            Assert.Null(PdmFileTypeHelper.GetJobj_FileType("rt"));
         }
 
         [Fact]
@@ -50,10 +51,13 @@ namespace Briteza.Pdm.DataHandler.Tests
         {
             Assert.True(PdmFileTypeHelper.VerificatSupportSign("prt"));
             Assert.False(PdmFileTypeHelper.VerificatSupportSign("dwg"));
+            Assert.False(PdmFileTypeHelper.VerificatSupportSign("pr"));
             Assert.True(PdmFileTypeHelper.VerificatSupportExtract("asm"));
             Assert.False(PdmFileTypeHelper.VerificatSupportExtract("dwg"));
+            Assert.False(PdmFileTypeHelper.VerificatSupportExtract("sm"));
             Assert.True(PdmFileTypeHelper.VerificatSupportWrite("dwg"));
             Assert.False(PdmFileTypeHelper.VerificatSupportWrite("prt"));
+            Assert.False(PdmFileTypeHelper.VerificatSupportWrite("wg"));
         }
 
         [Fact]
