@@ -25,7 +25,7 @@ namespace Briteza.Pdm.DataHandler
                 // equal, ignoring case, one entry of the FileExt list. A null _strExtension throws.
                 IList<BritezaObject> lstJobjFileTypeCfg = new WebQueryMgr().QueryObject<BritezaObject>("SysFileTypeCfg") //查询文件类型
                     .Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
-                        .Select(o => o).ToList();
+                        .ToList();
                 //当未查到扩展名或扩展名中无相关文件类型时
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
                 {
@@ -33,7 +33,7 @@ namespace Briteza.Pdm.DataHandler
                 }
                 // Returns the first match in query order when several configurations contain the
                 // extension.
-                return lstJobjFileTypeCfg.First((o) => { return true; });
+                return lstJobjFileTypeCfg.First();
             }
             catch
             {
@@ -146,7 +146,7 @@ namespace Briteza.Pdm.DataHandler
                 }
                 //得到可查询的文件扩展名
                 IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
-                .Select(o => o).ToList();
+                .ToList();
 
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
                 {
@@ -189,7 +189,7 @@ namespace Briteza.Pdm.DataHandler
                 }
                 //得到可查询的文件扩展名
                 IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
-                .Select(o => o).ToList();
+                .ToList();
 
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
                 {
@@ -232,7 +232,7 @@ namespace Briteza.Pdm.DataHandler
                 }
                 //得到可查询的文件扩展名
                 IList<BritezaObject> lstJobjFileTypeCfg = lstJobj.Where(o => (o.GetPropVal("FileExt") ?? "").ToLower().Split(',', ';', ' ').Contains(_strExtension.ToLower()))//判断扩展名是否存在
-                .Select(o => o).ToList();
+                .ToList();
 
                 if (lstJobjFileTypeCfg == null || lstJobjFileTypeCfg.Count == 0)
                 {
